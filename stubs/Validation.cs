@@ -54,10 +54,10 @@ namespace DevExpress.Persistent.Validation
             foreach (object obj in objects)
             {
                 Type type = obj.GetType();
-                foreach (PropertyInfo property in type.GetProperties())
+                foreach (PropertyInfo property in type.GetProperties().Where(property => property.IsDefined(typeof(RuleRequiredFieldAttribute))))
                 {
                     object value = property.GetValue(obj);
-                    if (property.IsDefined(typeof(RuleRequiredFieldAttribute)) && (value == null || Equals(value, "")))
+                    if (value == null || Equals(value, ""))
                         broken.Add(type.Name + "." + property.Name + " is required: " + obj);
                 }
                 foreach (RuleCombinationOfPropertiesIsUniqueAttribute rule in type.GetCustomAttributes<RuleCombinationOfPropertiesIsUniqueAttribute>())
