@@ -157,8 +157,7 @@ namespace pellavel.Module.pub
                 // Stored trees are therefore taken as they are.
                 if (!IsLoading && !GVar.SVar.IsDbDr)
                     CheckCircularReferences(value);
-                parent = value;
-                OnChanged("Parent");
+                SetPropertyValue<ZPPUBFZTPLitem>("Parent", ref parent, value);
             }
         }
 
@@ -488,7 +487,7 @@ namespace pellavel.Module.pub
                 // is set, or when the value is unchanged.
                 if (value != _DXFLMode && !IsLoading && !GVar.SVar.IsDbDr)
                 {
-                    _DXFLMode = value;
+                    SetPropertyValue<EnumDXFLMode>("DXFLMode", ref _DXFLMode, value);
                     if (ZPPUBFZTPLitem != null)
                         ZPPUBFZTPLitem.MastercalculatePro();
                 }

@@ -32,7 +32,10 @@ namespace zperpaudFZMB.Tests
             ZPPUBFZTPLThree opening = Host.Column(item, "Opening");
             Assert.Equal(1, closing.ExcelCol);
 
+            string changed = null;
+            closing.PropertyChanged += (sender, e) => changed = e.PropertyName;
             closing.DXFLMode = EnumDXFLMode.JF;
+            Assert.Equal("DXFLMode", changed);
             credit.DXFLMode = EnumDXFLMode.DF;
             opening.DXFLMode = EnumDXFLMode.NCDF;
             Assert.Same(credit, item.DXZPPUBFZTPLThree);
