@@ -350,13 +350,13 @@ namespace pellavel.Module.pub
         {
             ZPPUBFZTPLThree DX = null;
             ZPPUBFZTPLThree NCDX = null;
-            foreach (ZPPUBFZTPLThree item in ZPPUBFZTPLThrees)
+            foreach (ZPPUBFZTPLThree column in ZPPUBFZTPLThrees)
             {
                 
-                if (item.DXFLMode == EnumDXFLMode.JF || item.DXFLMode == EnumDXFLMode.DF)
-                    DX = item;
-                if (item.DXFLMode == EnumDXFLMode.NCJF || item.DXFLMode == EnumDXFLMode.NCDF)
-                    NCDX = item;
+                if (column.DXFLMode == EnumDXFLMode.JF || column.DXFLMode == EnumDXFLMode.DF)
+                    DX = column;
+                if (column.DXFLMode == EnumDXFLMode.NCJF || column.DXFLMode == EnumDXFLMode.NCDF)
+                    NCDX = column;
             }
             DXZPPUBFZTPLThree = DX;
             NCDXZPPUBFZTPLThree = NCDX;
